@@ -10,7 +10,7 @@ namespace BranoTor
 {
     public class WebApiClient : IDisposable
     {
-        #region Poperties
+        #region Properties
         private WebClient _client;
         public string Username { get; private set; }
         public string RootAddress { get; private set; }

@@ -48,9 +48,7 @@ namespace BranoTor
             // ResponseHtml is cleared at the start of each call, so it only ever describes the
             // most recent call.
             this.ResetResponse();
-            NameValueCollection data;
-
-            data = new NameValueCollection
+            var data = new NameValueCollection
             {
                 { "grant_type", "password" },
                 { "username", this.Username },

@@ -128,8 +128,8 @@ namespace BranoTor
             {
                 result = value;
 
-                var objects = JsonConvert.SerializeObject(value);
-                var data = Encoding.UTF8.GetBytes(objects);
+                var json = JsonConvert.SerializeObject(value);
+                var data = Encoding.UTF8.GetBytes(json);
 
                 _client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
